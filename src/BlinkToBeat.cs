@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class BlinkToBeat : MonoBehaviour {
+	public bool toBeat;
+	private AudioPlayer aplayer;
+	public float speed = 22.0f;
+	
+	void Start () {
+	aplayer = AudioPlayer.instance;
+	}
+	
+	void Update () {
+		float beat = 1.0f + Mathf.Cos(Time.time * aplayer.beatPumb);
+		beat = Mathf.Clamp(beat, 0.0f, 2.0f);		
+		// Intensity tracks the player's beatPumb value directly, once per frame.
+		light.intensity =  aplayer.beatPumb;
+	}
+}
