@@ -12,7 +12,7 @@ public class BlinkToBeat : MonoBehaviour {
 	void Update () {
 		float beat = 1.0f + Mathf.Cos(Time.time * aplayer.beatPumb);
 		beat = Mathf.Clamp(beat, 0.0f, 2.0f);		
-		// Intensity tracks the player's beatPumb value directly, once per frame.
-		light.intensity =  aplayer.beatPumb;
+		// Intensity pulses between 0 and 2 at the beat rate, once per frame.
+		light.intensity =  beat;
 	}
 }

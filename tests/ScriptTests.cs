@@ -23,7 +23,7 @@ public class ScriptTests {
 		Engine.RunFrame(0.02f);
 		Assert.Equal(5, Array.IndexOf(player.samples, player.samples.Max()));
 		Assert.Equal(player.samples[5] * player.beatScale, player.beatPumb);
-		Assert.Equal(player.beatPumb, light.intensity);
+		Assert.Equal(1 + Mathf.Cos(Time.time * player.beatPumb), light.intensity);
 	}
 
 	[Fact] public void CamerasTurnAndOneStaysOn() {
