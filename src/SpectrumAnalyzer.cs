@@ -35,7 +35,7 @@ public class SpectrumAnalyzer : MonoBehaviour {
 	void Update () {
 		// This becomes (0, fallRate, 0), so falling shrinks only y, and by a fixed amount per
 		// frame.
-		cubeGravity = Vector2.up * fallRate;
+		cubeGravity = Vector3.up * fallRate;
 		scaleCubes();
 	}
 	

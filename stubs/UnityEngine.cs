@@ -103,11 +103,6 @@ namespace UnityEngine {
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => a + b * -1;
 		public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
-		public static implicit operator Vector3(Vector2 v) => new(v.x, v.y, 0);
-	}
-	public record struct Vector2(float x, float y) {
-		public static Vector2 up => new(0, 1);
-		public static Vector2 operator *(Vector2 a, float d) => new(a.x * d, a.y * d);
 	}
 	public struct Quaternion { public static Quaternion identity; }
 	public record struct Rect(float x, float y, float width, float height);
