@@ -46,23 +46,23 @@ public class SpectrumAnalyzer : MonoBehaviour {
 		{
 			for(int z = 0; z < 1; z++)
 			{
-				Vector3 pos = cubes[x,z].localScale;
+				Vector3 scale = cubes[x,z].localScale;
 				// The weight grows with the bin index; for example, bin 10 with sample 0.1 gives
 				// 12.
 				float yVal = Mathf.Clamp(aplayer.samples[x] * (20+(x*x)),0,30);
 
-				Vector3 posY = new Vector3(pos.x, yVal, yVal);
+				Vector3 newScale = new Vector3(scale.x, yVal, yVal);
 				// Cubes jump up instantly and sink gradually.
-				if(posY.y >= pos.y) //determine is the cube should fall or rise
-					pos = posY;
+				if(newScale.y >= scale.y) //determine is the cube should fall or rise
+					scale = newScale;
 				else
-					pos -= cubeGravity;
+					scale -= cubeGravity;
 				
 				// Bin 0 always shows the start colour, while bin 5 with sample 0.02 is halfway.
 				float colorVal = Mathf.Clamp(aplayer.samples[x] * (x * x),0,1);
 				cubes[x,z].renderer.material.color = Color.Lerp(start,end,colorVal);
 
-				cubes[x,z].localScale = pos;
+				cubes[x,z].localScale = scale;
 				
 			}
 		}
